@@ -1,0 +1,9 @@
+namespace Selsaza.CollegeManagement.Web
+{
+    public static class AuthConfig
+    {
+        public static void RegisterAuth()
+        {
+        }
+    }
+}
