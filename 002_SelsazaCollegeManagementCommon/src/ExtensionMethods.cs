@@ -21,7 +21,7 @@ namespace Selsaza.CollegeManagement.Common
                          };
 
             // Selecting by enumObj marks the current value.
-            return new SelectList(values, "Value", "Text",enumObj);
+            return new SelectList(values, "Value", "Text", Convert.ChangeType(enumObj, typeof(int)));
         }
 
         public static SelectList ToSelectList(this List<SelectListItem> listItems)

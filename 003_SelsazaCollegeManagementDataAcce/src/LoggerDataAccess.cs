@@ -12,17 +12,17 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
     {
         public static void Log(string logger, string message)
         {
-            Log(logger, LogType.E, message, null);
+            Log(logger, LogType.Error, message, null);
         }
 
         public static void Log(string logger, Exception ex)
         {
-            Log(logger, LogType.E, null, ex);
+            Log(logger, LogType.Error, null, ex);
         }
 
         public static void Log(string logger, string message, Exception ex)
         {
-            Log(logger, LogType.E, message, ex);
+            Log(logger, LogType.Error, message, ex);
         }
 
         public static void Log(string logger, LogType logType, Exception ex)
@@ -59,19 +59,19 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
             ILog selsazaLogger = LogManager.GetLogger(logEntry.Logger);
             switch(logEntry.LogType)
             {
-                case LogType.D:
+                case LogType.Debug:
                     selsazaLogger.Debug(logEntry.Message, logEntry.Exception);
                     break;
-                case LogType.E:
+                case LogType.Error:
                     selsazaLogger.Error(logEntry.Message, logEntry.Exception);
                     break;
-                case LogType.F:
+                case LogType.Fatal:
                     selsazaLogger.Fatal(logEntry.Message, logEntry.Exception);
                     break;
-                case LogType.I:
+                case LogType.Info:
                     selsazaLogger.Info(logEntry.Message, logEntry.Exception);
                     break;
-                case LogType.W:
+                case LogType.Warn:
                     selsazaLogger.Warn(logEntry.Message, logEntry.Exception);
                     break;
                 // LogType values outside the known five are written at info level with a fixed

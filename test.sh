@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Builds everything and runs all tests; prints "N passed, N failed" and exits non-zero on a failure.
+set -u
+cd "$(dirname "$0")"
+. ./services.sh
+install_packages
+dotnet build Selsaza.CollegeManagement.slnx -nologo -v q || exit 1
+out=$(dotnet test tests --no-build -nologo 2>&1); code=$?
+echo "$out"
+passed=$(echo "$out" | sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' | tail -1)
+failed=$(echo "$out" | sed -n 's/.*Failed: *\([0-9]*\),.*/\1/p' | tail -1)
+echo "${passed:-0} passed, ${failed:-0} failed"
+[ "$code" -eq 0 ] && [ "${passed:-0}" -gt 0 ]
