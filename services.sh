@@ -1,11 +1,55 @@
 # Shared by test.sh and start.sh: installs what the program needs and starts its services.
+# Ports (settings): MariaDB 13306, the SQL Server stand-in 14330.
 export MONO_IOMAP=all
 RUN_DIR="$PWD/.run"
+MARIADB_PORT=${MARIADB_PORT:-13306}
+SQLSERVER_PORT=${SQLSERVER_PORT:-14330}
+DB_NAME=selsaza DB_USER=selsaza DB_PASSWORD=selsaza
 
 install_packages() {
-  local need=()
-  command -v mono >/dev/null || need+=(mono-devel)
+  local need=() p
+  for p in mono-devel:mono mariadb-server:mariadbd; do
+    command -v "${p#*:}" >/dev/null || [ -x "/usr/sbin/${p#*:}" ] || need+=("${p%%:*}")
+  done
   if [ ${#need[@]} -gt 0 ]; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null || exit 1
   fi
+}
+
+wait_port() { # port seconds
+  local i
+  for i in $(seq 1 "$2"); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 1; done
+  echo "nothing answers on port $1" >&2; return 1
+}
+
+start_mariadb() {
+  mkdir -p "$RUN_DIR"
+  rm -rf "$RUN_DIR/mariadb"
+  mariadb-install-db --user=root --datadir="$RUN_DIR/mariadb" --auth-root-authentication-method=normal >"$RUN_DIR/mariadb-install.log" 2>&1 || { cat "$RUN_DIR/mariadb-install.log"; exit 1; }
+  /usr/sbin/mariadbd --user=root --datadir="$RUN_DIR/mariadb" --socket="$RUN_DIR/mariadb.sock" --port="$MARIADB_PORT" \
+    --bind-address=127.0.0.1 --pid-file="$RUN_DIR/mariadb.pid" >"$RUN_DIR/mariadb.log" 2>&1 &
+  echo $! >"$RUN_DIR/mariadb.run"
+  wait_port "$MARIADB_PORT" 60 || exit 1
+  mariadb --socket="$RUN_DIR/mariadb.sock" -uroot <<SQL || exit 1
+CREATE DATABASE $DB_NAME;
+CREATE USER '$DB_USER'@'127.0.0.1' IDENTIFIED BY '$DB_PASSWORD';
+CREATE USER '$DB_USER'@'localhost' IDENTIFIED BY '$DB_PASSWORD';
+GRANT ALL ON $DB_NAME.* TO '$DB_USER'@'127.0.0.1';
+GRANT ALL ON $DB_NAME.* TO '$DB_USER'@'localhost';
+SQL
+  mariadb --socket="$RUN_DIR/mariadb.sock" -uroot "$DB_NAME" <003_SelsazaCollegeManagementDataAcce/Database/selsaza.sql || exit 1
+}
+
+start_sqlserver_stub() {
+  dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStub.dll 127.0.0.1 "$SQLSERVER_PORT" 127.0.0.1 "$MARIADB_PORT" >"$RUN_DIR/sqlserver-stub.log" 2>&1 &
+  echo $! >"$RUN_DIR/sqlserver-stub.run"
+  wait_port "$SQLSERVER_PORT" 30 || exit 1
+}
+
+stop_all() {
+  local f
+  for f in "$RUN_DIR"/*.run; do
+    [ -f "$f" ] && kill "$(cat "$f")" 2>/dev/null
+    rm -f "$f"
+  done
 }
