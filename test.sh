@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Builds everything, starts MariaDB and the SQL Server stand-in, runs all tests and stops what it
-# started; prints "N passed, N failed" and exits non-zero on a failure.
+# Builds everything, starts MariaDB, the SQL Server stand-in and the site, runs all tests and stops
+# what it started; prints "N passed, N failed" and exits non-zero on a failure.
 set -u
 cd "$(dirname "$0")"
 . ./services.sh
@@ -9,6 +9,7 @@ dotnet build Selsaza.CollegeManagement.slnx -nologo -v q || exit 1
 trap stop_all EXIT
 start_mariadb
 start_sqlserver_stub
+start_site
 out=$(dotnet test tests --no-build -nologo 2>&1); code=$?
 echo "$out"
 passed=$(echo "$out" | sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' | tail -1)
