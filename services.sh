@@ -11,7 +11,7 @@ DB_NAME=selsaza DB_USER=selsaza DB_PASSWORD=selsaza
 
 install_packages() {
   local need=() p
-  for p in mono-devel:mono mariadb-server:mariadbd mono-fastcgi-server4:fastcgi-mono-server4 nginx:nginx; do
+  for p in mono-devel:mono mariadb-server:mariadbd mono-fastcgi-server4:fastcgi-mono-server4 nginx:nginx curl:curl; do
     command -v "${p#*:}" >/dev/null || [ -x "/usr/sbin/${p#*:}" ] || need+=("${p%%:*}")
   done
   if [ ${#need[@]} -gt 0 ]; then

@@ -44,6 +44,7 @@ namespace Selsaza.CollegeManagement.BusinessAccessLayers
             int intUserId = 0;
             Int32.TryParse(CommonLogic.Decrypt(data.EncryptedUserId), NumberStyles.Number,
                                         CultureInfo.InvariantCulture, out intUserId);
+            data.UserId = intUserId;
             return _userDataAccess.Update(data);
         }
 
