@@ -24,18 +24,26 @@ namespace Selsaza.CollegeManagement.Tests
             return Client.SendAsync(request).Result;
         }
 
+        public static string Body(HttpResponseMessage response)
+        {
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
         public static string Get(string path)
         {
-            var response = Send(HttpMethod.Get, path);
-            if (response.StatusCode != HttpStatusCode.OK) throw new InvalidOperationException(path + ": " + response.StatusCode);
-            return response.Content.ReadAsStringAsync().Result;
+            return Read(HttpMethod.Get, path, null);
         }
 
         public static string Post(string path, Dictionary<string, string> form)
         {
-            var response = Send(HttpMethod.Post, path, form: form);
+            return Read(HttpMethod.Post, path, form);
+        }
+
+        static string Read(HttpMethod method, string path, Dictionary<string, string> form)
+        {
+            var response = Send(method, path, form: form);
             if (response.StatusCode != HttpStatusCode.OK) throw new InvalidOperationException(path + ": " + response.StatusCode);
-            return response.Content.ReadAsStringAsync().Result;
+            return Body(response);
         }
     }
 }

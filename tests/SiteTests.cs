@@ -25,7 +25,7 @@ namespace Selsaza.CollegeManagement.Tests
 
             var response = Site.Send(HttpMethod.Get, "Admin/User/Search?PageNumber=1", user: "root", roles: "SuperAdmin");
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            Assert.True((bool)JObject.Parse(response.Content.ReadAsStringAsync().Result)["Success"]);
+            Assert.True((bool)JObject.Parse(Site.Body(response))["Success"]);
         }
 
         [Fact]
@@ -34,7 +34,7 @@ namespace Selsaza.CollegeManagement.Tests
             var response = Site.Send(HttpMethod.Get, "Admin/User/Update");
 
             Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
-            Assert.Contains("An error occurred while processing your request.", response.Content.ReadAsStringAsync().Result);
+            Assert.Contains("An error occurred while processing your request.", Site.Body(response));
         }
 
         [Fact]
@@ -43,7 +43,7 @@ namespace Selsaza.CollegeManagement.Tests
             var response = Site.Send(HttpMethod.Get, "api/anything");
 
             Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
-            Assert.Contains("No HTTP resource was found", response.Content.ReadAsStringAsync().Result);
+            Assert.Contains("No HTTP resource was found", Site.Body(response));
         }
     }
 }
