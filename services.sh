@@ -73,3 +73,14 @@ stop_all() {
     rm -f "$f"
   done
 }
+
+# Installs, builds and starts everything; what it started stops when the calling script exits.
+start_all() {
+  install_packages
+  dotnet build Selsaza.CollegeManagement.slnx -nologo -v q || exit 1
+  trap stop_all EXIT
+  trap "exit 1" INT TERM
+  start_mariadb
+  start_sqlserver_stub
+  start_site
+}

@@ -4,11 +4,6 @@
 set -u
 cd "$(dirname "$0")"
 . ./services.sh
-install_packages
-dotnet build Selsaza.CollegeManagement.slnx -nologo -v q || exit 1
-trap stop_all EXIT
-start_mariadb
-start_sqlserver_stub
-start_site
+start_all
 echo "The site is up: http://127.0.0.1:$SITE_PORT/Admin/Organization (Ctrl-C stops it)"
 wait

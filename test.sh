@@ -4,12 +4,7 @@
 set -u
 cd "$(dirname "$0")"
 . ./services.sh
-install_packages
-dotnet build Selsaza.CollegeManagement.slnx -nologo -v q || exit 1
-trap stop_all EXIT
-start_mariadb
-start_sqlserver_stub
-start_site
+start_all
 out=$(dotnet test tests --no-build -nologo 2>&1); code=$?
 echo "$out"
 passed=$(echo "$out" | sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' | tail -1)
