@@ -27,6 +27,7 @@ namespace Selsaza.CollegeManagement.Tests
             Assert.True(deleted.Success);
             Assert.Equal(inserted.Data, deleted.Data);
             Assert.False(business.SelectBy(inserted.Data).Success);
+            Assert.False(business.Update(new Country { Id = inserted.Data, Name = "Bhutan", Code = "BT" }).Success);
         }
 
         [Fact]
@@ -63,6 +64,7 @@ namespace Selsaza.CollegeManagement.Tests
             var deleted = business.Delete(inserted.Data);
             Assert.True(deleted.Success);
             Assert.Equal(UserMessages.CITY_DELETE_SUCCESS, deleted.SuccessMessage);
+            Assert.False(business.Update(new City { CityId = inserted.Data, CityName = "Baroda", StateId = 1 }).Success);
         }
 
         [Fact]

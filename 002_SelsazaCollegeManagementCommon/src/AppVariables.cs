@@ -42,7 +42,8 @@ namespace Selsaza.CollegeManagement.Common
             if(!string.IsNullOrEmpty(_passKey)) return _passKey;
 
             string passKey = GetAppSettings("PassKey");
-            _passKey = string.IsNullOrEmpty(passKey) ? "PASSKEY_PLACEHOLDER" : passKey;
+            if (string.IsNullOrEmpty(passKey)) throw new ConfigurationErrorsException("The PassKey app setting is missing.");
+            _passKey = passKey;
 
             return _passKey;
         }

@@ -26,7 +26,7 @@ namespace Selsaza.CollegeManagement.Common
 
         public static SelectList ToSelectList(this List<SelectListItem> listItems)
         {
-            return new SelectList(listItems, "Value", "Text", "Value");
+            return new SelectList(listItems, "Value", "Text", listItems.Where(i => i.Selected).Select(i => i.Value).FirstOrDefault());
         }
     }
 }

@@ -84,11 +84,29 @@ namespace Selsaza.CollegeManagement.Common {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Country has been deleted.
+        /// </summary>
+        public static string COUNTRY_DELETE_SUCCESS {
+            get {
+                return ResourceManager.GetString("COUNTRY_DELETE_SUCCESS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Country has been saved.
         /// </summary>
         public static string COUNTRY_INSERT_SUCCESS {
             get {
                 return ResourceManager.GetString("COUNTRY_INSERT_SUCCESS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Country has been changed.
+        /// </summary>
+        public static string COUNTRY_UPDATE_SUCCESS {
+            get {
+                return ResourceManager.GetString("COUNTRY_UPDATE_SUCCESS", resourceCulture);
             }
         }
         

@@ -93,6 +93,7 @@ END //
 CREATE PROCEDURE Country_Update(IN Id INT, IN Name VARCHAR(45), IN Code VARCHAR(10), IN Flag VARCHAR(10))
 BEGIN
   UPDATE Country c SET c.Name = Name, c.Code = Code, c.Flag = Flag WHERE c.Id = Id;
+  SELECT IF(ROW_COUNT() > 0, Id, 0) AS Id;
 END //
 
 CREATE PROCEDURE Country_Delete(IN Id INT)
@@ -125,6 +126,7 @@ END //
 CREATE PROCEDURE State_Update(IN StateId INT, IN StateName VARCHAR(45), IN CountryId INT)
 BEGIN
   UPDATE State s SET s.Name = StateName, s.CountryId = CountryId WHERE s.Id = StateId;
+  SELECT IF(ROW_COUNT() > 0, StateId, 0) AS StateId;
 END //
 
 CREATE PROCEDURE State_Delete(IN StateId INT)
@@ -152,6 +154,7 @@ END //
 CREATE PROCEDURE City_Update(IN CityId INT, IN CityName VARCHAR(45), IN StateId INT)
 BEGIN
   UPDATE City c SET c.Name = CityName, c.StateId = StateId WHERE c.Id = CityId;
+  SELECT IF(ROW_COUNT() > 0, CityId, 0) AS CityId;
 END //
 
 CREATE PROCEDURE City_Delete(IN CityId INT)

@@ -62,7 +62,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers {
 					result.FailureMessage = String.Format(UserMessages.COMMON_ERROR_MESSAGE, CultureInfo.CurrentCulture);
 					// Only errors below the threshold are logged; messages shown directly to the
 					// user are not.
-					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
 				}
 			}
 
@@ -103,7 +103,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers {
 					results.FailureMessage = ex.Message;
 				} else {
 					results.FailureMessage = String.Format(UserMessages.COMMON_ERROR_MESSAGE, CultureInfo.CurrentCulture);
-					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
 				}
 			}
 
@@ -160,7 +160,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers {
 					result.FailureMessage = ex.Message;
 				} else {
 					result.FailureMessage = String.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
 				}
 			}
 
@@ -194,13 +194,10 @@ namespace Selsaza.CollegeManagement.DataAccessLayers {
 				};
 
 				using (Helper helper = new Helper()) {
-					// Any result set is ignored; success depends only on the @CityId value read
-					// afterwards.
-					helper.ExecuteSpReturnScalar("City_Update", sqlParams);
+					// The procedure selects the key when a row was updated and 0 otherwise.
+					Object returnValue = helper.ExecuteSpReturnScalar("City_Update", sqlParams);
 
-					SqlParameter returnValue = sqlParams.FirstOrDefault(p => p.ParameterName == "@CityId");
-
-					result.Data = (Convert.IsDBNull(returnValue.Value) ? 0 : Convert.ToInt32(returnValue.Value));
+					result.Data = (Convert.IsDBNull(returnValue) ? 0 : Convert.ToInt32(returnValue));
 				}
 
 				// A key of 0 or less counts as failure even when no SQL error was raised.
@@ -213,7 +210,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers {
 					result.FailureMessage = ex.Message;
 				} else {
 					result.FailureMessage = String.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
 				}
 			}
 
@@ -254,7 +251,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers {
 					result.FailureMessage = ex.Message;
 				} else {
 					result.FailureMessage = String.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+					LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
 				}
 			}
 

@@ -75,7 +75,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                     result.FailureMessage = string.Format(UserMessages.COMMON_ERROR_MESSAGE, CultureInfo.CurrentCulture);
                     // Only errors at or below the threshold reach the log, so messages shown to
                     // the user are not recorded.
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, sqlException);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, sqlException);
                 }
             }
 
@@ -123,7 +123,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     collectionResult.FailureMessage = string.Format(UserMessages.COMMON_ERROR_MESSAGE, CultureInfo.CurrentCulture);
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, sqlException);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, sqlException);
                 }
             }
 
@@ -165,9 +165,8 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                     // Id is an output parameter, so its Value holds the key the procedure
                     // generated once the call returns.
                     SqlParameter parameterGeneratedValue = parameter.FirstOrDefault(p => p.ParameterName == "@Id");
-                    // IsDBNull is checked on the parameter object rather than its Value, so a
-                    // DBNull Value reaches Convert.ToInt32.
-                    result.Data = Convert.IsDBNull(parameterGeneratedValue) ? 0 : Convert.ToInt32(parameterGeneratedValue.Value);
+                    // A DBNull Value (no key generated) becomes 0 and counts as failure below.
+                    result.Data = Convert.IsDBNull(parameterGeneratedValue.Value) ? 0 : Convert.ToInt32(parameterGeneratedValue.Value);
                     // Any key of zero or below counts as a failed insert.
                     result.Success = result.Data > 0 ? true : false;
                     result.FailureMessage = result.Success ? string.Empty : string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
@@ -184,7 +183,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, sqlException);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, sqlException);
                 }
             }
 
@@ -218,17 +217,15 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
 
                 using (Helper helper = new Helper())
                 {
-                    helper.ExecuteSpReturnScalar("Country_Update", parameter);
-                    // Here Id is an input parameter, so the value read back is the Id that was
-                    // sent; success depends only on that Id being above zero.
-                    SqlParameter parameterGeneratedValue = parameter.FirstOrDefault(p => p.ParameterName == "@Id");
-                    result.Data = Convert.IsDBNull(parameterGeneratedValue) ? 0 : Convert.ToInt32(parameterGeneratedValue.Value);
+                    // The procedure selects the Id when a row was updated and 0 otherwise; null or
+                    // DBNull becomes 0 and counts as failure.
+                    object generatedParameterValue = helper.ExecuteSpReturnScalar("Country_Update", parameter);
+                    result.Data = Convert.IsDBNull(generatedParameterValue) ? 0 : Convert.ToInt32(generatedParameterValue);
                 }
 
                 result.Success = result.Data > 0 ? true : false;
                 result.FailureMessage = result.Success ? string.Empty : string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                // The update reports the insert success message.
-                result.SuccessMessage = result.Success ? string.Format(CultureInfo.CurrentCulture, UserMessages.COUNTRY_INSERT_SUCCESS) : string.Empty;
+                result.SuccessMessage = result.Success ? string.Format(CultureInfo.CurrentCulture, UserMessages.COUNTRY_UPDATE_SUCCESS) : string.Empty;
             }
             catch (SqlException sqlException)
             {
@@ -240,7 +237,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, sqlException);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, sqlException);
                 }
             }
 
@@ -272,8 +269,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
 
                 result.Success = result.Data > 0 ? true : false;
                 result.FailureMessage = result.Success ? string.Empty : string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                // A successful delete reports the user delete message.
-                result.SuccessMessage = result.Success ? string.Format(CultureInfo.CurrentCulture, UserMessages.USER_DELETE_SUCCESS) : string.Empty;
+                result.SuccessMessage = result.Success ? string.Format(CultureInfo.CurrentCulture, UserMessages.COUNTRY_DELETE_SUCCESS) : string.Empty;
             }
             catch (SqlException sqlException)
             {
@@ -285,7 +281,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, sqlException);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, sqlException);
                 }
             }
 

@@ -55,7 +55,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, sqlException);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, sqlException);
                 }
             }
 

@@ -69,7 +69,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                     // The culture is passed as a format argument here, not as the provider, so it
                     // is only substituted if the message contains a {0} placeholder.
                     result.FailureMessage = string.Format(UserMessages.COMMON_ERROR_MESSAGE, CultureInfo.CurrentCulture);
-                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, e);
+                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, e);
                 }
             }
             return result;
@@ -117,7 +117,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(UserMessages.COMMON_ERROR_MESSAGE, CultureInfo.CurrentCulture);
-                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, e);
+                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, e);
                 }
             }
             return result;
@@ -161,7 +161,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(UserMessages.COMMON_ERROR_MESSAGE, CultureInfo.CurrentCulture);
-                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, e);
+                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, e);
                 }
             }
             return result;
@@ -218,7 +218,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, e);
+                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, e);
                 }
             }
             return result;
@@ -249,12 +249,10 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                     };
                 using (Helper helper = new Helper())
                 {
-                    helper.ExecuteSpReturnScalar("State_Update", parameters);
-                    // @StateId is an input parameter here, so this reads back the value that was
-                    // sent, not anything the procedure returned. For any positive data.StateId the
-                    // call counts as successful once State_Update finishes without throwing.
-                    var parameter = parameters.FirstOrDefault(p => p.ParameterName == "@StateId");
-                    result.Data = Convert.IsDBNull(parameter.Value) ? 0 : Convert.ToInt32(parameter.Value);
+                    // The procedure selects the StateId when a row was updated and 0 otherwise; a
+                    // null or DBNull result becomes 0 and is reported as failure.
+                    var output = helper.ExecuteSpReturnScalar("State_Update", parameters);
+                    result.Data = Convert.IsDBNull(output) ? 0 : Convert.ToInt32(output);
                 }
                 result.Success = result.Data > 0;
                 result.FailureMessage = result.Success ? string.Empty : string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
@@ -268,7 +266,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, e);
+                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, e);
                 }
             }
             return result;
@@ -309,7 +307,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture,UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, e);
+                    LoggerDataAccess.Log(GetType().Name, MethodBase.GetCurrentMethod().Name, e);
                 }
             }
             return result;

@@ -64,7 +64,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                     // The output parameter is read only after the reader is disposed, since SQL
                     // Server does not populate output values until the result set has been fully
                     // consumed or closed.
-                    result.TotalRows = p != null && Convert.IsDBNull(p) == true ? 0 : Convert.ToInt32(p.Value);
+                    result.TotalRows = p == null || Convert.IsDBNull(p.Value) == true ? 0 : Convert.ToInt32(p.Value);
                     result.PageNumber = searchCriteria.PageNumber;
                     result.PageSize = searchCriteria.PageSize;
                 }
@@ -86,7 +86,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             return result;
@@ -180,13 +180,11 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                              };
                 using (var helper = new Helper())
                 {
-                    // A missing row yields null from ExecuteScalar, not DBNull, and
-                    // Convert.IsDBNull(null) is false, so that case is also reported as success
-                    // with Data = 0.
+                    // A missing row yields null from ExecuteScalar, not DBNull; both are failure.
                     var objResult = helper.ExecuteSpReturnScalar("User_Status_Update", parameters);
                     // Success depends only on the scalar being non-null; a returned 0 still counts
                     // as success, unlike Update, which requires a positive value.
-                    result.Success = !Convert.IsDBNull(objResult);
+                    result.Success = objResult != null && !Convert.IsDBNull(objResult);
                     result.Data = Convert.IsDBNull(objResult) ? 0 : Convert.ToInt32(objResult);
 
                     if (result.Success)
@@ -212,7 +210,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             return result;
@@ -280,7 +278,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             return result;
@@ -362,7 +360,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 else
                 {
                     result.FailureMessage = string.Format(CultureInfo.CurrentCulture, UserMessages.COMMON_ERROR_MESSAGE);
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             return result;

@@ -72,7 +72,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                     // The message is used as is, without the string.Format call the user methods
                     // apply.
                     result.FailureMessage = UserMessages.COMMON_ERROR_MESSAGE;
-                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().ReflectedType.Name, ex);
+                    LoggerDataAccess.Log(this.GetType().Name, MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             return result;

@@ -26,8 +26,7 @@ namespace Selsaza.CollegeManagement.BusinessObjects
         public string ItemCode { get; set; }
 
         [Required(ErrorMessageResourceName = "ITEM_QUANTITY_REQUIRED", ErrorMessageResourceType = typeof(ErrorMessages))]
-        [MinLength(45, ErrorMessageResourceName = "ITEM_QUANTITY_MINLENGTH", ErrorMessageResourceType = typeof(ErrorMessages))]
-        [MaxLength(45, ErrorMessageResourceName = "ITEM_QUANTITY_MAXLENGTH", ErrorMessageResourceType = typeof(ErrorMessages))]
+        [Range(1, 1000, ErrorMessageResourceName = "ITEM_QUANTITY_MINLENGTH", ErrorMessageResourceType = typeof(ErrorMessages))]
         [Display(ResourceType = typeof(AppMessages), Name = "ITEM_QUANTITY_DISPLAY")]
         public int Quantity { get; set; }
 

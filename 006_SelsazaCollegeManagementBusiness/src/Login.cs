@@ -42,8 +42,7 @@ namespace Selsaza.CollegeManagement.BusinessObjects
         [DataType(DataType.Text)]
         public string LastLoginAttemptIp { get; set; }
 
-        [MinLength(1, ErrorMessageResourceName = "LOGIN_ATTEMPTCOUNT_MINLENGTH", ErrorMessageResourceType = typeof(ErrorMessages))]
-        [MaxLength(10, ErrorMessageResourceName = "LOGIN_ATTEMPTCOUNT_MAXLENGTH", ErrorMessageResourceType = typeof(ErrorMessages))]
+        [Range(1, 10, ErrorMessageResourceName = "LOGIN_ATTEMPTCOUNT_MINLENGTH", ErrorMessageResourceType = typeof(ErrorMessages))]
         [Display(ResourceType = typeof(AppMessages), Name = "LOGIN_ATTEMPTCOUNT_DISPLAY")]
         public int AttemptsCount { get; set; }
 

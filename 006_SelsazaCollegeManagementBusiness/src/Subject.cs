@@ -26,7 +26,7 @@ namespace Selsaza.CollegeManagement.BusinessObjects
         public string SubjectCode { get; set; }
 
         [Required(ErrorMessageResourceName = "SUBJECT_CREDITS_REQUIRED", ErrorMessageResourceType = typeof(ErrorMessages))]
-        [MaxLength(45, ErrorMessageResourceName = "SUBJECT_CREDITS_MAX_LENGTH", ErrorMessageResourceType = typeof(ErrorMessages))]
+        [Range(0, 45, ErrorMessageResourceName = "SUBJECT_CREDITS_MAX_LENGTH", ErrorMessageResourceType = typeof(ErrorMessages))]
         [Display(ResourceType = typeof(AppMessages), Name = "SUBJECT_CREDITS_DISPLAY")]
         public int Credits { get; set; }
 

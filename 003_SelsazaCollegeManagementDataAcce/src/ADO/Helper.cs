@@ -220,40 +220,39 @@ namespace Selsaza.CollegeManagement.DataAccessLayers.ADO {
 		/// in the current transaction if one is active.
 		/// </summary>
 		private SqlCommand CreateCommand(String cmdText, CommandType cmdType, params SqlParameter[] dbParams) {
-			using (SqlCommand cmd = new SqlCommand()) {
-				cmd.CommandText = cmdText;
-				cmd.CommandType = cmdType;
-				cmd.CommandTimeout = Timeout;
+			SqlCommand cmd = new SqlCommand();
+			cmd.CommandText = cmdText;
+			cmd.CommandType = cmdType;
+			cmd.CommandTimeout = Timeout;
 
-				// Attach the parameters to cmd
-				if (dbParams != null) {
-					foreach (SqlParameter param in dbParams) {
-						cmd.Parameters.Add(param);
-					}
+			// Attach the parameters to cmd
+			if (dbParams != null) {
+				foreach (SqlParameter param in dbParams) {
+					cmd.Parameters.Add(param);
 				}
-
-				// The connection can be closed again after a reader created with CloseConnection
-				// is closed, so state is checked on every call rather than once.
-				if (Connection.State == ConnectionState.Closed) {
-					// Get connection string value
-					Connection.ConnectionString = ConnectionString;
-
-					// Only Closed is tested; other states such as Broken are passed through to the
-					// command as they are.
-					Connection.Open();
-				}
-
-				cmd.Connection = Connection;
-
-				// Must follow the connection assignment; a transaction belongs to one connection
-				// only.
-				if (InTransaction) {
-					// Attach the SqlTransaction to cmd
-					cmd.Transaction = Transaction;
-				}
-
-				return cmd;
 			}
+
+			// The connection can be closed again after a reader created with CloseConnection
+			// is closed, so state is checked on every call rather than once.
+			if (Connection.State == ConnectionState.Closed) {
+				// Get connection string value
+				Connection.ConnectionString = ConnectionString;
+
+				// Only Closed is tested; other states such as Broken are passed through to the
+				// command as they are.
+				Connection.Open();
+			}
+
+			cmd.Connection = Connection;
+
+			// Must follow the connection assignment; a transaction belongs to one connection
+			// only.
+			if (InTransaction) {
+				// Attach the SqlTransaction to cmd
+				cmd.Transaction = Transaction;
+			}
+
+			return cmd;
 		}
 
 		#endregion CreateCommand method
