@@ -11,7 +11,7 @@ namespace Selsaza.CollegeManagement.Common
     /// </summary>
     public static class CommonLogic
     {
-        private const string EncryptKey = "IV_PLACEHOLDER16";
+        private const string InitVector = "IV_PLACEHOLDER16";
         private const int KeySize = 256;
         private static string _passKey;
 
@@ -71,7 +71,7 @@ namespace Selsaza.CollegeManagement.Common
         /// <returns>Returns encrypted text.</returns>
         public static string Encrypt(string plainText)
         {
-            byte[] initVectorBytes = Encoding.UTF8.GetBytes(EncryptKey);
+            byte[] initVectorBytes = Encoding.UTF8.GetBytes(InitVector);
             byte[] plainTextBytes = Encoding.UTF8.GetBytes(plainText);
 
             var password = new PasswordDeriveBytes(_passKey, null);
@@ -97,7 +97,7 @@ namespace Selsaza.CollegeManagement.Common
 
         public static string Decrypt(string cipherText)
         {
-            byte[] initVectorBytes = Encoding.ASCII.GetBytes(EncryptKey);
+            byte[] initVectorBytes = Encoding.ASCII.GetBytes(InitVector);
             byte[] cipherTextBytes = Convert.FromBase64String(cipherText);
 
             var password = new PasswordDeriveBytes(_passKey, null);

@@ -36,7 +36,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers {
 		/// <param name="searchCriteria">Value to search</param>
 		/// <returns>Results, which will contain Success information and collection of T objects.</returns>
 		public virtual CollectionResult<T> Search(String searchCriteria) {
-			// No shown subclass overrides this, so it throws for City.
+			// No data access class overrides this, so it throws for all of them.
 			throw new NotSupportedException();
 		}
 

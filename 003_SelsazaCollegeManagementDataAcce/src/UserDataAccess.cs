@@ -112,7 +112,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
             // Ordinals are resolved once before the loop; a result set missing any of these
             // columns makes GetOrdinal throw IndexOutOfRangeException, which the callers'
             // SqlException handlers do not catch.
-            int firstOrdinal = reader.GetOrdinal("UserId");
+            int userIdOrdinal = reader.GetOrdinal("UserId");
             int userNameOrdinal = reader.GetOrdinal("UserName");
             int emailOrdinal = reader.GetOrdinal("Email");
             int userTypeOrdinal = reader.GetOrdinal("UserType");
@@ -127,7 +127,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers
                 // means the column was NULL.
                 var userModel = new Users
                 {
-                    UserId = reader.IsDBNull(firstOrdinal) ? 0 : reader.GetInt32(firstOrdinal),
+                    UserId = reader.IsDBNull(userIdOrdinal) ? 0 : reader.GetInt32(userIdOrdinal),
                     UserName = reader.IsDBNull(userNameOrdinal) ? null : reader.GetString(userNameOrdinal),
                     Email = reader.IsDBNull(emailOrdinal) ? null : reader.GetString(emailOrdinal),
                     UserType = reader.IsDBNull(userTypeOrdinal) ? 0 : reader.GetInt32(userTypeOrdinal),

@@ -274,7 +274,7 @@ namespace Selsaza.CollegeManagement.DataAccessLayers.ADO {
 		/// </summary>
 		/// <param name="spName">The stored procedure name.</param>
 		/// <returns>A DbDataReader object.</returns>
-		public SqlDataReader ExecuteSpReturnsDr(String spName) {
+		public SqlDataReader ExecuteSpReturnDr(String spName) {
 			// Callers must close or dispose the reader before running another command on this
 			// Helper, since the connection allows one open reader at a time.
 			return ExecuteDataReader(spName, CommandType.StoredProcedure);

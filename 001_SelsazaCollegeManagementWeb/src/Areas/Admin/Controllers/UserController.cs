@@ -41,7 +41,7 @@ namespace Selsaza.CollegeManagement.Web.Areas.Admin.Controllers
         /// <returns></returns>
         public ActionResult Search(SearchCriteria searchCriteria)
         {
-            searchCriteria.PageSize = 10;
+            searchCriteria.PageSize = AppVariables.PageSize();
             var users = _userBusiness.SelectAll(searchCriteria);
 
             return Json(users, JsonRequestBehavior.AllowGet);
