@@ -6,7 +6,7 @@ MARIADB_PORT=${MARIADB_PORT:-13306}
 SQLSERVER_PORT=${SQLSERVER_PORT:-14330}
 SITE_PORT=${SITE_PORT:-8080}
 FASTCGI_PORT=${FASTCGI_PORT:-9000}
-SITE_ROOT="$PWD/001_SelsazaCollegeManagementWeb"
+SITE_ROOT="$PWD/Selsaza.CollegeManagement.Web"
 DB_NAME=selsaza DB_USER=selsaza DB_PASSWORD=selsaza
 
 install_packages() {
@@ -40,7 +40,7 @@ CREATE USER '$DB_USER'@'localhost' IDENTIFIED BY '$DB_PASSWORD';
 GRANT ALL ON $DB_NAME.* TO '$DB_USER'@'127.0.0.1';
 GRANT ALL ON $DB_NAME.* TO '$DB_USER'@'localhost';
 SQL
-  mariadb --socket="$RUN_DIR/mariadb.sock" -uroot "$DB_NAME" <003_SelsazaCollegeManagementDataAcce/Database/selsaza.sql || exit 1
+  mariadb --socket="$RUN_DIR/mariadb.sock" -uroot "$DB_NAME" <Selsaza.CollegeManagement.DataAccessLayers/Database/selsaza.sql || exit 1
 }
 
 start_sqlserver_stub() {

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="Selsaza.CollegeManagement.Web.MvcApplication" Language="C#" %>
